@@ -1,0 +1,6 @@
+/// <summary>
+/// A value type: copies are independent, and itemId defaults to null.
+/// </summary>
+public struct InAppProduct {
+    public string itemId;
+}
