@@ -11,6 +11,11 @@ public class Hints : MonoBehaviour
 
     private List<string> displayedHintList = new List<string>();
 
+    private void OnEnable()
+    {
+        ChangeHint();
+    }
+
     public void ChangeHint()
     {
 

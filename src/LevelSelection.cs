@@ -60,6 +60,7 @@ public class LevelSelection : ScreenBase
     {
         for (int i = 0; i < LevelManager.Instance.level.data.Length; i++)
         {
+            levelButton[i].isLocked = false;
             levelButton[i].lockText.SetActive(false);
             levelButton[i].stars.SetActive(true);
             for (int x = 0; x < LevelManager.Instance.level.data[i].noOfRewardAchieved; x++)

@@ -15,6 +15,12 @@ public class PlayerProfile
   }
 }
 
+[System.Serializable]
+public class Vehicle
+{
+  public bool isLocked;
+}
+
 public class PlayerData : MonoBehaviour
 {
   private static PlayerData _instance;
