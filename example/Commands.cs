@@ -58,9 +58,7 @@ public static class Commands
         return float.Parse(text, CultureInfo.InvariantCulture);
     }
 
-    /// <summary>
-    /// What a button does: the public method of that name on a component of the active object.
-    /// </summary>
+    // What a button does: the public method of that name on a component of the active object.
     private static void Click(string objectName, string methodName, string[] args)
     {
         GameObject go = EngineHost.ActiveObjects().FirstOrDefault(active => active.name == objectName);
@@ -83,9 +81,7 @@ public static class Commands
         Console.WriteLine("No method " + methodName + " on " + objectName);
     }
 
-    /// <summary>
-    /// A number, true/false, an enum name or text; a struct with one field from that field.
-    /// </summary>
+    // A number, true/false, an enum name or text; a struct with one field from that field.
     private static object Parse(string text, Type type)
     {
         if (type.IsEnum)

@@ -143,9 +143,7 @@ public static class Scenes
         return go;
     }
 
-    /// <summary>
-    /// Adds the component and sets its serialized fields, given as name, value pairs.
-    /// </summary>
+    // Adds the component and sets its serialized fields, given as name, value pairs.
     public static T Add<T>(GameObject go, params object[] fields) where T : Component
     {
         return Set(go.AddComponent<T>(), fields);

@@ -9,29 +9,23 @@ namespace UnityEngine.Purchasing
 {
     public enum ProductType
     {
-        Consumable,
-        NonConsumable,
-        Subscription
+        NonConsumable
     }
 
     public enum PurchaseProcessingResult
     {
-        Complete,
-        Pending
+        Complete
     }
 
     public enum PurchaseFailureReason
     {
         PurchasingUnavailable,
-        PaymentDeclined,
-        UserCancelled
+        PaymentDeclined
     }
 
     public enum InitializationFailureReason
     {
-        PurchasingUnavailable,
-        NoProductsAvailable,
-        AppNotKnown
+        PurchasingUnavailable
     }
 
     public interface IStoreListener
@@ -62,11 +56,7 @@ namespace UnityEngine.Purchasing
         T GetExtension<T>() where T : IStoreExtension;
     }
 
-    public interface IPurchasingModule
-    {
-    }
-
-    public class StandardPurchasingModule : IPurchasingModule
+    public class StandardPurchasingModule
     {
         public static StandardPurchasingModule Instance()
         {
@@ -78,7 +68,7 @@ namespace UnityEngine.Purchasing
     {
         internal readonly List<Product> products = new List<Product>();
 
-        public static ConfigurationBuilder Instance(IPurchasingModule first)
+        public static ConfigurationBuilder Instance(StandardPurchasingModule first)
         {
             return new ConfigurationBuilder();
         }
@@ -139,9 +129,7 @@ namespace UnityEngine.Purchasing
         private static bool paid;
         internal static readonly HashSet<string> receipts = new HashSet<string>();
 
-        /// <summary>
-        /// For a test's own call only: the store pays (true) or answers unpaid and forgets its receipts.
-        /// </summary>
+        // For a test's own call only: the store pays (true) or answers unpaid and forgets its receipts.
         public static void SetPaidByTest(bool pays)
         {
             paid = pays;

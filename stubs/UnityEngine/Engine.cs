@@ -45,9 +45,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        /// <summary>
-        /// The folder where the game saves; the host sets it.
-        /// </summary>
+        // The folder where the game saves; the host sets it.
         public static string persistentDataPath { get; set; }
 
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
@@ -60,9 +58,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        /// <summary>
-        /// The value that the host holds for the axis (EngineHost.SetAxis), 0 if none.
-        /// </summary>
+        // The value that the host holds for the axis (EngineHost.SetAxis), 0 if none.
         public static float GetAxis(string axisName)
         {
             return EngineHost.axes.TryGetValue(axisName, out float value) ? value : 0f;
@@ -102,9 +98,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>
-    /// A sphere about the object's position.
-    /// </summary>
+    // A sphere about the object's position.
     public class Collider : Component
     {
         public float radius = 0.5f;
@@ -180,9 +174,7 @@ namespace UnityEngine.SceneManagement
             return EngineHost.activeScene;
         }
 
-        /// <summary>
-        /// The scene loads at the end of the frame.
-        /// </summary>
+        // The scene loads at the end of the frame.
         public static void LoadScene(string sceneName)
         {
             if (EngineHost.SceneIndex(sceneName) < 0)

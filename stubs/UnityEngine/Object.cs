@@ -62,9 +62,7 @@ namespace UnityEngine
             go.transform.root.gameObject.kept = true;
         }
 
-        /// <summary>
-        /// Copies the original's object and its children; references inside the copy point into the copy.
-        /// </summary>
+        // Copies the original's object and its children; references inside the copy point into the copy.
         public static T Instantiate<T>(T original) where T : Object
         {
             GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
@@ -84,18 +82,6 @@ namespace UnityEngine
                         if (value is Object reference && map.TryGetValue(reference, out Object inCopy))
                         {
                             field.SetValue(obj, inCopy);
-                        }
-                        else if (value is Object[] array)
-                        {
-                            var mapped = (Object[])array.Clone();
-                            for (int i = 0; i < mapped.Length; i++)
-                            {
-                                if (mapped[i] != null && map.TryGetValue(mapped[i], out Object element))
-                                {
-                                    mapped[i] = element;
-                                }
-                            }
-                            field.SetValue(obj, mapped);
                         }
                     }
                 }
@@ -137,9 +123,7 @@ namespace UnityEngine
             return go;
         }
 
-        /// <summary>
-        /// The first component of that type on an active object of the loaded scenes.
-        /// </summary>
+        // The first component of that type on an active object of the loaded scenes.
         public static T FindObjectOfType<T>() where T : Object
         {
             foreach (GameObject go in EngineHost.objects)
@@ -188,9 +172,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>
-        /// Adds the component and what its RequireComponent names; it wakes at once on an active object.
-        /// </summary>
+        // Adds the component and what its RequireComponent names; it wakes at once on an active object.
         public T AddComponent<T>() where T : Component
         {
             return (T)AddComponent(typeof(T));
@@ -283,9 +265,7 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
 
-        /// <summary>
-        /// Setting the parent keeps the world position and rotation, as Unity does.
-        /// </summary>
+        // Setting the parent keeps the world position and rotation, as Unity does.
         public Transform parent
         {
             get { return m_Parent; }
