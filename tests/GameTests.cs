@@ -158,6 +158,7 @@ public class GameTests : IDisposable
         Assert.Equal(Vector3.zero, Vehicle);
         Play("hold Vertical 0", "wait 1", "steer 200", "hold Vertical 1", "wait 0.5", "hold Vertical 0", "wait 0.5");
         Assert.True(Vehicle.x > 0.5f && Vehicle.z > 1f);
+        Assert.Equal(Vehicle, Find("CameraRig").transform.position);
         Assert.True(Find("Arrow").transform.forward.x < 0f);
         Play("click InputUI OnCameraButtonClick");
         Assert.True(Find("Camera2") != null && Find("Camera1") == null);
