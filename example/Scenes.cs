@@ -13,10 +13,9 @@ public static class Scenes
     public static void Register()
     {
         EngineHost.AddScene("Menu", BuildMenu);
-        for (int i = 1; i <= 20; i++)
+        for (int no = 1; no <= 20; no++)
         {
-            int no = i;
-            EngineHost.AddScene("Level" + no, () => BuildLevel(no));
+            EngineHost.AddScene("Level" + no, BuildLevel);
         }
         EngineHost.AddScene("Credit", BuildCredit);
     }
@@ -54,7 +53,7 @@ public static class Scenes
             buttons[i] = Add<LevelButton>(button, "levelNo", Label("No", button), "stars", stars,
                 "completedStarss", Stars(stars), "lockText", Make("Lock", button, 0f, 0f, false));
         }
-        Screen<LevelSelection>(levelSelection, FadeType.FadeIn, "levelButton", buttons, "m_LevelGroup_1", groups[0],
+        ScreenBase levelSelectionScreen = Screen<LevelSelection>(levelSelection, FadeType.FadeIn, "levelButton", buttons, "m_LevelGroup_1", groups[0],
             "m_LevelGroup_2", groups[1], "m_CoinText", Label("Coins", levelSelection));
         GameObject loading = Make("Loading", null, 0f, 0f, false);
         Add<Hints>(loading, "hintText", Label("Hint", loading), "hintList", new List<string>
@@ -62,9 +61,9 @@ public static class Scenes
             "Follow the arrow to the passenger.", "Stop beside the passenger to pick them up.",
             "Walls count as crashes; three end the level.", "Park fast and clean for three stars."
         });
-        Screen<LoadingScreen>(loading, FadeType.None);
+        ScreenBase loadingScreen = Screen<LoadingScreen>(loading, FadeType.None);
         Add<MenuManager>(Make("MenuManager"), "vehicleSelectionScreen", vehicleSelection,
-            "levelSelectionScreen", levelSelection.GetComponent<ScreenBase>(), "loadingScreen", loading.GetComponent<ScreenBase>());
+            "levelSelectionScreen", levelSelectionScreen, "loadingScreen", loadingScreen);
         GameObject splash = Make("Splash");
         Add<Image>(splash);
         Add<LerpBGAlpha>(splash, "alphaSpeed", 1f, "isEnableNext", true, "enableGameObj", vehicleSelection.gameObject);
@@ -74,7 +73,7 @@ public static class Scenes
     /// The vehicle spawns at the origin facing +z; the passenger waits 20 ahead, the parking spot
     /// is 45 ahead, and a wall stands 8 behind.
     /// </summary>
-    private static void BuildLevel(int no)
+    private static void BuildLevel()
     {
         GameObject rig = Make("CameraRig");
         AutoCam autoCam = Add<AutoCam>(rig);
