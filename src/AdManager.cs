@@ -122,6 +122,11 @@ public class AdManager : MonoBehaviour
     // Android
     adUnitId = "YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID";
 
+    if (m_Interstitial != null)
+    {
+      m_Interstitial.Destroy();
+    }
+
     m_Interstitial = new InterstitialAd(adUnitId);
 
     AdRequest request = new AdRequest.Builder().Build();

@@ -21,7 +21,7 @@ public class DataSerialization
     if (IsFileExists(fileName))
     {
       BinaryFormatter bf = new BinaryFormatter();
-      FileStream file = File.Open(FilePath(fileName), FileMode.Open);
+      using FileStream file = File.Open(FilePath(fileName), FileMode.Open);
 
       T data = (T)bf.Deserialize(file);
       file.Close();
@@ -39,11 +39,12 @@ public class DataSerialization
     if (IsFileExists(fileName))
     {
       BinaryFormatter bf = new BinaryFormatter();
-      FileStream file = File.Open(FilePath(fileName), FileMode.Open);
+      using FileStream file = File.Open(FilePath(fileName), FileMode.Open);
 
       var data = bf.Deserialize(file);
 
-      file.Flush();        
+      file.Close();
+      File.Delete(FilePath(fileName));
     }
   }
 

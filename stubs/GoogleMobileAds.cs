@@ -62,6 +62,12 @@ namespace GoogleMobileAds.Api
                 OnAdClosed(this, EventArgs.Empty);
             }
         }
+
+        public void Destroy()
+        {
+            loaded = false;
+            OnAdClosed = null;
+        }
     }
 
     public class BannerView

@@ -357,6 +357,8 @@ public class GameTests : IDisposable
         Assert.Equal(7, info.level.data[0].no);
         info.DeleteData();
         Assert.Equal(string.Empty, DataSerialization.Load<string>("Level"));
+        DataSerialization.Delete("Level");
+        Assert.False(DataSerialization.IsFileExists("Level"));
     }
 
     [Fact]
