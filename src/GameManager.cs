@@ -54,15 +54,15 @@ public class GameManager : MonoBehaviour
             return;
         }
 
-        int randomVehicleSpawn = 0;
+        int vehicleIndex = 0;
 
         if (LevelManager.Instance != null)
         {
             levelData = LevelManager.Instance.GetCurrentLevel();
-            randomVehicleSpawn = PlayerData.Instance.currentVehicleId - 1;
+            vehicleIndex = PlayerData.Instance.currentVehicleId - 1;
         }
 
-        m_VehicleUser = Instantiate(vehicleArray[randomVehicleSpawn]);
+        m_VehicleUser = Instantiate(vehicleArray[vehicleIndex]);
         m_VehicleUser.transform.parent = m_ParkingAssets.vehicleSpawn;
         m_VehicleUser.transform.localPosition = Vector3.zero;
         m_VehicleUser.transform.localRotation = Quaternion.identity;
