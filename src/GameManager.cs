@@ -224,8 +224,7 @@ public class GameManager : MonoBehaviour
 
         if (noOfRewardAchieved > levelData.noOfRewardAchieved)
         {
-            int temp = noOfRewardAchieved - levelData.noOfRewardAchieved;
-            coins += 5 * temp;
+            coins += 5 * (noOfRewardAchieved - levelData.noOfRewardAchieved);
             PlayerData.Instance.playerProfile.coins += coins;
             //5coins for each rewards
             levelData.noOfRewardAchieved = noOfRewardAchieved;

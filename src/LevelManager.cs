@@ -63,13 +63,11 @@ public class LevelManager : MonoBehaviour
 
 	public void UpdateLevel(LevelData levelData)
 	{
-		int temp = currentLevel - 1;
-		
 		levelData.isCompleted = true;
 
 		if (levelData.no < 20)
 		{
-			level.data[temp + 1].isLocked = false;
+			level.data[currentLevel].isLocked = false;
 			currentLevel++;
 
 
@@ -89,19 +87,17 @@ public class LevelManager : MonoBehaviour
 
 	public void UnlockNextLevel(LevelData levelData)
     {
-		int temp = currentLevel - 1;
 		levelData.isCompleted = true;
 		if(levelData.no < 20)
         {
-			level.data[temp + 1].isLocked = false;
+			level.data[currentLevel].isLocked = false;
 		}
 		SaveData();
 	}
 
 	public void UnlockCurrentLevel(Level level)
 	{
-		int temp = currentLevel - 1;	
-		level.data[temp].isCompleted = true;
+		level.data[currentLevel - 1].isCompleted = true;
 
 		SaveData();
 	}
