@@ -81,10 +81,10 @@ public class InAppPurchase : MonoBehaviour, IStoreListener {
 		try{
 			if(IsInitialized())
 			{
-				Product p = controller.products.WithID(inAppProduct.itemId);
-				if(p != null && p.availableToPurchase)
+				Product product = controller.products.WithID(inAppProduct.itemId);
+				if(product != null && product.availableToPurchase)
 				{
-					controller.InitiatePurchase(p);
+					controller.InitiatePurchase(product);
 				}
 				else
 				{
@@ -118,9 +118,9 @@ public class InAppPurchase : MonoBehaviour, IStoreListener {
 
    
 
-    public void OnPurchaseFailed(Product i, PurchaseFailureReason p)
+    public void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason)
     {
-        if (p == PurchaseFailureReason.PurchasingUnavailable)
+        if (failureReason == PurchaseFailureReason.PurchasingUnavailable)
         {
         }
     }
