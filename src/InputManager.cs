@@ -18,9 +18,9 @@ public class InputManager : ScreenBase
     {
         base.OnEnable();
 
-        bool _isSteering = PlayerData.Instance.playerProfile.settings.isSteering;
+        bool isSteering = PlayerData.Instance.playerProfile.settings.isSteering;
 
-        if (_isSteering)
+        if (isSteering)
         {
             steering.SetActive(true);
             arrow.SetActive(false);
