@@ -26,7 +26,7 @@ public class DataSerialization
       T data = (T)bf.Deserialize(file);
       file.Close();
 
-      return (T)Convert.ChangeType(data, typeof(T));
+      return data;
     }
     else
     {
@@ -41,7 +41,7 @@ public class DataSerialization
       BinaryFormatter bf = new BinaryFormatter();
       using FileStream file = File.Open(FilePath(fileName), FileMode.Open);
 
-      var data = bf.Deserialize(file);
+      bf.Deserialize(file);
 
       file.Close();
       File.Delete(FilePath(fileName));
